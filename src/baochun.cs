@@ -83,8 +83,8 @@ public class baochun : MonoBehaviour
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            // On iOS the file goes straight into persistentDataPath, named e.g. "3.jpg".
-            Application.CaptureScreenshot(Application.persistentDataPath + "/" + nameint + ".jpg");
+            // On iOS the name is taken below persistentDataPath, so the file is e.g. "3.jpg" there.
+            Application.CaptureScreenshot(nameint + ".jpg");
             yield return new WaitForSeconds(0.5f);
 
             if (nameint < 28)

@@ -30,7 +30,7 @@ public class PictureTests : PlayerTest
     }
 
     [Fact]
-    public void SaveHidesUiAndBiForTheCaptureAndTheCounterWrapsAfter28()
+    public void SaveHidesUiAndBiForTheCaptureAndTheCounterWrapsAfter28AndIosSavesInTheDataFolder()
     {
         PlayerPrefs.SetInt("name", 27);
         Load("huan");
@@ -50,6 +50,10 @@ public class PictureTests : PlayerTest
             Assert.NotNull(Find("bi"));
         }
         Assert.Equal(0, PlayerPrefs.GetInt("name"));
+        Environment.SetEnvironmentVariable("UNITY_PLATFORM", "IPhonePlayer");
+        Enter("bao");
+        Assert.True(File.Exists(Path.Combine(data, "0.jpg")));
+        Assert.Equal(1, PlayerPrefs.GetInt("name"));
     }
 
     [Fact]

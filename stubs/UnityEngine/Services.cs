@@ -31,9 +31,9 @@ namespace UnityEngine
             Enum.Parse<RuntimePlatform>(Environment.GetEnvironmentVariable("UNITY_PLATFORM") ?? "Android");
 
         /// <summary>The setting UNITY_DATA_PATH, else a folder four levels below data/storage, as Android's
-        /// storage/Android/data/package/files lies below the storage that holds DCIM.</summary>
-        public static string persistentDataPath =>
-            Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? Path.GetFullPath("data/storage/Android/data/dressup/files");
+        /// storage/Android/data/package/files lies below the storage that holds DCIM. It is there, as on a phone.</summary>
+        public static string persistentDataPath => Directory.CreateDirectory(
+            Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? Path.GetFullPath("data/storage/Android/data/dressup/files")).FullName;
 
         /// <summary>The scene goes and the named one is built at the end of the frame.</summary>
         public static void LoadLevel(string name) => Runtime.levelToLoad = name;
@@ -43,14 +43,22 @@ namespace UnityEngine
         /// <summary>No browser here: prints the address it would open.</summary>
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 
-        /// <summary>No renderer here: writes a blank PNG. On Android the name is taken below
-        /// persistentDataPath, as Unity does on phones.</summary>
+        /// <summary>No renderer here: writes a blank PNG. On Android and iOS the name is taken below
+        /// persistentDataPath, as Unity does on phones. A file that cannot be written is logged.</summary>
         public static void CaptureScreenshot(string filename)
         {
-            string path = platform == RuntimePlatform.Android ? persistentDataPath + filename : filename;
-            File.WriteAllBytes(path, Convert.FromBase64String(
-                "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII="));
-            Debug.Log("CaptureScreenshot " + Path.GetFullPath(path));
+            bool phone = platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
+            string path = phone ? persistentDataPath + "/" + filename : filename;
+            try
+            {
+                File.WriteAllBytes(path, Convert.FromBase64String(
+                    "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII="));
+                Debug.Log("CaptureScreenshot " + Path.GetFullPath(path));
+            }
+            catch (IOException e)
+            {
+                Debug.Log("CaptureScreenshot " + e.Message);
+            }
         }
     }
 
