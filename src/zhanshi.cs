@@ -47,8 +47,7 @@ public class zhanshi : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Reads texture straight after creating the WWW without waiting, so the picture is only
-	/// complete if the load has already finished.
+	/// Waits until the WWW is done before it reads the texture, then releases the WWW.
 	/// </summary>
 	Texture showimag(int nameint)
 	{//加载本地图片的方法开始
@@ -58,14 +57,18 @@ public class zhanshi : MonoBehaviour {
 			string FilePath = Application.persistentDataPath  + path;//文件路径
 			string WfilePath = "file:///" +FilePath;//WWW安卓使用的文件路径
 			WWW www = new  WWW(WfilePath);//新建一个WWW对象
+			while (!www.isDone) { }
 			Texture WTexture =  www.texture;//新建一个Texture为WWW返回的结果，如果结果为空则Texture为空
+			www.Dispose();
 			return WTexture;
 		}else if(Application.platform == RuntimePlatform.WindowsEditor)
 		{
 			// The editor looks for .jpg in persistentDataPath, while Android looks for .png under
 			// DCIM/draw.
 			WWW www = new WWW("file:///"+Application.persistentDataPath+"/"+nameint+"jiehun.jpg");
+			while (!www.isDone) { }
 			Texture WTexture =  www.texture;//新建一个Texture为WWW返回的结果，如果结果为空则Texture为空
+			www.Dispose();
 			return WTexture;
 		}
 		else

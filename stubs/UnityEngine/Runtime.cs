@@ -220,7 +220,7 @@ namespace UnityEngine
                 case WaitForSeconds wait:
                     return time >= coroutine.time + wait.seconds;
                 case WWW www:
-                    return www.Done();
+                    return www.isDone;
                 default:
                     return frameCount > coroutine.frame;
             }

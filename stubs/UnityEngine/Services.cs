@@ -112,8 +112,9 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
     }
 
-    /// <summary>Starts at once: file:// is read from disk, http and https through HttpClient.</summary>
-    public class WWW
+    /// <summary>http and https start at once through HttpClient. A load is never done the instant it
+    /// starts: file:// is read from disk when isDone is first asked.</summary>
+    public class WWW : IDisposable
     {
         readonly string url;
         readonly Task<byte[]> load;
@@ -123,7 +124,7 @@ namespace UnityEngine
             this.url = url;
             // "file:///" + an absolute path has four slashes, which Uri takes for a share: the path is the rest.
             string file = url.StartsWith("file://") ? url.Substring("file://".Length) : null;
-            load = file == null ? Get(url) : Task.FromResult(File.Exists(file) ? File.ReadAllBytes(file) : null);
+            load = file == null ? Get(url) : new Task<byte[]>(() => File.Exists(file) ? File.ReadAllBytes(file) : null);
         }
 
         static async Task<byte[]> Get(string url)
@@ -139,7 +140,22 @@ namespace UnityEngine
             }
         }
 
-        internal bool Done() => load.Wait(10);
+        public bool isDone
+        {
+            get
+            {
+                if (load.Status == TaskStatus.Created)
+                {
+                    load.RunSynchronously();
+                }
+                return load.Wait(10);
+            }
+        }
+
+        /// <summary>Nothing native to release here.</summary>
+        public void Dispose()
+        {
+        }
 
         byte[] bytes => load.IsCompleted ? load.Result : null;
 
