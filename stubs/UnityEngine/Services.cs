@@ -83,7 +83,6 @@ namespace UnityEngine
         {
             Dictionary<string, string> prefs = Read();
             prefs[key] = value.ToString();
-            Directory.CreateDirectory(Application.persistentDataPath);
             System.IO.File.WriteAllLines(File, prefs.Select(pair => pair.Key + "=" + pair.Value));
         }
     }
