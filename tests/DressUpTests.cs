@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J2 to J6: dressing and styling the girl and the boy, the random outfit and the switch
+/// <summary>Dressing and styling the girl and the boy, the random outfit and the switch
 /// between them.</summary>
 public class DressUpTests : PlayerTest
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J7 to J9: the wedding photo, the saved picture and the gallery.</summary>
+/// <summary>The wedding photo, the saved picture and the gallery.</summary>
 public class PictureTests : PlayerTest
 {
     static Texture Thumbnail(string name) => Find(name).GetComponent<RawImage>().texture;

@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1 and J10 to J12: entering the game and quitting, the promo ad, moving between the screens
-/// and the review panel. The promo tests reach the promo host stand-in in stubs/promohost through
+/// <summary>Entering the game and quitting, the promo ad, moving between the screens and the review
+/// panel. The promo tests reach the promo host stand-in in stubs/promohost through
 /// http_proxy, as .ci/run starts it.</summary>
 public class StartScreenTests : PlayerTest
 {
