@@ -391,9 +391,9 @@ public class gamecenter : MonoBehaviour
     IEnumerator texiaolizi()
     {
         yield return new WaitForFixedUpdate();
-        GameObject railProjectile = Instantiate(texiao, new Vector2(this.gameObject.transform.position.x, this.gameObject.transform.position.y), transform.rotation) as GameObject;
+        GameObject lizi = Instantiate(texiao, new Vector2(this.gameObject.transform.position.x, this.gameObject.transform.position.y), transform.rotation);
         yield return new WaitForSeconds(3);
-        Destroy(railProjectile);
+        Destroy(lizi);
 
 
     }

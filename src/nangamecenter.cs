@@ -267,8 +267,8 @@ public class nangamecenter : MonoBehaviour {
 	/// </summary>
 	IEnumerator texiaolizi(){
 		yield return new WaitForFixedUpdate();
-		GameObject go = Instantiate(texiao, new Vector2(transform.position.x,transform.position.y),transform.rotation);
+		GameObject lizi = Instantiate(texiao, new Vector2(transform.position.x,transform.position.y),transform.rotation);
 		yield return new WaitForSeconds(3.0f);
-		Destroy(go);
+		Destroy(lizi);
 	}
 }
