@@ -60,17 +60,17 @@ public class gamecenter : MonoBehaviour
     void addyan()
     {
 
-        // GameObject.Find returns only active objects. If an_yanjing is inactive, settingList is
+        // GameObject.Find returns only active objects. If an_yanjing is inactive, panel is
         // null and the loop throws.
-        GameObject settingList = GameObject.Find("an_yanjing");
-        foreach (Transform child in settingList.transform)
+        GameObject panel = GameObject.Find("an_yanjing");
+        foreach (Transform child in panel.transform)
         {
             print(child.name);
             // bton is declared inside the loop, so each lambda captures its own button rather than
             // the last one.
             GameObject bton = child.gameObject;
-            Button btnSubmit = bton.GetComponent<Button>();
-            btnSubmit.onClick.AddListener(() => { onclick_yanjing(bton); });
+            Button button = bton.GetComponent<Button>();
+            button.onClick.AddListener(() => { onclick_yanjing(bton); });
         }
 
 
@@ -79,67 +79,67 @@ public class gamecenter : MonoBehaviour
     {
 
 
-        GameObject settingList = GameObject.Find("an_meimao");
-        foreach (Transform child in settingList.transform)
+        GameObject panel = GameObject.Find("an_meimao");
+        foreach (Transform child in panel.transform)
         {
             print(child.name);
             GameObject bton = child.gameObject;
-            Button btnSubmit = bton.GetComponent<Button>();
-            btnSubmit.onClick.AddListener(() => { onclick_meimao(bton); });
+            Button button = bton.GetComponent<Button>();
+            button.onClick.AddListener(() => { onclick_meimao(bton); });
         }
     }
     void addzui()
     {
 
 
-        GameObject settingList = GameObject.Find("an_zui");
-        foreach (Transform child in settingList.transform)
+        GameObject panel = GameObject.Find("an_zui");
+        foreach (Transform child in panel.transform)
         {
             print(child.name);
             GameObject bton = child.gameObject;
-            Button btnSubmit = bton.GetComponent<Button>();
-            btnSubmit.onClick.AddListener(() => { onclick_zui(bton); });
+            Button button = bton.GetComponent<Button>();
+            button.onClick.AddListener(() => { onclick_zui(bton); });
         }
     }
     void addtoufa()
     {
 
-        GameObject settingList = GameObject.Find("an_toufa");
+        GameObject panel = GameObject.Find("an_toufa");
         //遍历子物体  
-        foreach (Transform child in settingList.transform)
+        foreach (Transform child in panel.transform)
         {
             print(child.name);
             GameObject bton = child.gameObject;
-            Button btnSubmit = bton.GetComponent<Button>();
-            btnSubmit.onClick.AddListener(() => { onclick_toufa(bton); });
+            Button button = bton.GetComponent<Button>();
+            button.onClick.AddListener(() => { onclick_toufa(bton); });
         }
     }
     void addyifu()
     {
 
 
-        GameObject settingList = GameObject.Find("an_yifu");
+        GameObject panel = GameObject.Find("an_yifu");
         //遍历子物体  
-        foreach (Transform child in settingList.transform)
+        foreach (Transform child in panel.transform)
         {
             print(child.name);
             GameObject bton = child.gameObject;
-            Button btnSubmit = bton.GetComponent<Button>();
-            btnSubmit.onClick.AddListener(() => { onclick_yifu(bton); });
+            Button button = bton.GetComponent<Button>();
+            button.onClick.AddListener(() => { onclick_yifu(bton); });
         }
     }
     void addxie()
     {
 
 
-        GameObject settingList = GameObject.Find("an_xie");
+        GameObject panel = GameObject.Find("an_xie");
         //遍历子物体  
-        foreach (Transform child in settingList.transform)
+        foreach (Transform child in panel.transform)
         {
             print(child.name);
             GameObject bton = child.gameObject;
-            Button btnSubmit = bton.GetComponent<Button>();
-            btnSubmit.onClick.AddListener(() => { onclick_xie(bton); });
+            Button button = bton.GetComponent<Button>();
+            button.onClick.AddListener(() => { onclick_xie(bton); });
         }
     }
 

@@ -34,63 +34,63 @@ public class nangamecenter : MonoBehaviour {
 		
 	}
 	void addyan(){
-		GameObject i = GameObject.Find("nan_an_yanjing");
+		GameObject panel = GameObject.Find("nan_an_yanjing");
 		// Every child of the panel must carry a Button, or GetComponent returns null and
 		// AddListener throws.
-		foreach (Transform item in i.transform) {
+		foreach (Transform item in panel.transform) {
 			print(item.name);
 			GameObject bton = item.gameObject;
-			Button bi = bton.GetComponent<Button>();
+			Button button = bton.GetComponent<Button>();
 			// Each call adds listeners without removing old ones, so opening the panel again makes
 			// one click run the handler once per earlier opening.
-			bi.onClick.AddListener(() => onclick_yanjing(bton));
+			button.onClick.AddListener(() => onclick_yanjing(bton));
 		}
 	}
 	void addmeimao(){
-		GameObject i = GameObject.Find("nan_an_meimao");
-		foreach (Transform item in i.transform) {
+		GameObject panel = GameObject.Find("nan_an_meimao");
+		foreach (Transform item in panel.transform) {
 			print(item.name);
 			GameObject bton = item.gameObject;
-			Button bi = bton.GetComponent<Button>();
-			bi.onClick.AddListener(() => onclick_meimao(bton));
+			Button button = bton.GetComponent<Button>();
+			button.onClick.AddListener(() => onclick_meimao(bton));
 		}
 	}
 	void addtoufa(){
-		GameObject i = GameObject.Find("nan_an_toufa");
-		foreach (Transform item in i.transform) {
+		GameObject panel = GameObject.Find("nan_an_toufa");
+		foreach (Transform item in panel.transform) {
 			print(item.name);
 			GameObject bton = item.gameObject;
-			Button bi = bton.GetComponent<Button>();
-			bi.onClick.AddListener(() => onclick_toufa(bton));
+			Button button = bton.GetComponent<Button>();
+			button.onClick.AddListener(() => onclick_toufa(bton));
 		}
 	}
 	void addzui(){
-		GameObject i = GameObject.Find("nan_an_zui");
-		foreach (Transform item in i.transform) {
+		GameObject panel = GameObject.Find("nan_an_zui");
+		foreach (Transform item in panel.transform) {
 			print(item.name);
 			GameObject bton = item.gameObject;
-			Button bi = bton.GetComponent<Button>();
-			bi.onClick.AddListener(() => onclick_zui(bton));
+			Button button = bton.GetComponent<Button>();
+			button.onClick.AddListener(() => onclick_zui(bton));
 		}
 	}
 
 	void addyifu(){
-		GameObject i = GameObject.Find("nan_an_yifu");
-		foreach (Transform item in i.transform) {
+		GameObject panel = GameObject.Find("nan_an_yifu");
+		foreach (Transform item in panel.transform) {
 			print(item.name);
 			GameObject bton = item.gameObject;
-			Button bi = bton.GetComponent<Button>();
-			bi.onClick.AddListener(() => onclick_yifu(bton));
+			Button button = bton.GetComponent<Button>();
+			button.onClick.AddListener(() => onclick_yifu(bton));
 		}
 	}
 
 	void addxie(){
-		GameObject i = GameObject.Find("nan_an_xie");
-		foreach (Transform item in i.transform) {
+		GameObject panel = GameObject.Find("nan_an_xie");
+		foreach (Transform item in panel.transform) {
 			print(item.name);
 			GameObject bton = item.gameObject;
-			Button bi = bton.GetComponent<Button>();
-			bi.onClick.AddListener(() => onclick_xie(bton));
+			Button button = bton.GetComponent<Button>();
+			button.onClick.AddListener(() => onclick_xie(bton));
 		}
 	}
 	/// <summary>

@@ -36,8 +36,8 @@ public class zhanshi : MonoBehaviour {
 		foreach (Transform item in zhuyao.transform) {
 			print(item.name);
 			GameObject bton = item.gameObject;
-			Button bi = bton.GetComponent<Button>();
-			bi.onClick.AddListener(() => onclick_yanjing(bton));
+			Button button = bton.GetComponent<Button>();
+			button.onClick.AddListener(() => onclick_yanjing(bton));
 		}
 	}
 	void onclick_yanjing(GameObject go){
