@@ -37,10 +37,10 @@ public class zhanshi : MonoBehaviour {
 			print(item.name);
 			GameObject bton = item.gameObject;
 			Button button = bton.GetComponent<Button>();
-			button.onClick.AddListener(() => onclick_yanjing(bton));
+			button.onClick.AddListener(() => onclick_tupian(bton));
 		}
 	}
-	void onclick_yanjing(GameObject go){
+	void onclick_tupian(GameObject go){
 		zhanshiobj.SetActive (true);
 		xianshi = true;
 		zhanshiobj.GetComponent<RawImage> ().texture = go.transform.GetComponent<RawImage> ().texture ;
