@@ -10,7 +10,7 @@ public class huoquURL : MonoBehaviour {
     void Start()
     {
 
-        StartCoroutine(huoqutupianURl());
+        StartCoroutine(huoqutupianURL());
     }
 
     // Update is called once per frame
@@ -19,7 +19,7 @@ public class huoquURL : MonoBehaviour {
 
     }
 
-    IEnumerator huoqutupianURl()
+    IEnumerator huoqutupianURL()
     {
         // Both downloads start before either yield, so the total wait is that of the slower
         // request.
